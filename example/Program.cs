@@ -1,15 +1,19 @@
 // The start: does the host's part, what the Unity editor and player would. It registers the
-// game's scene, built from the real scripts, and plays a round with the mouse as a person would.
+// game's scenes, built from the real scripts, and plays as a person would with the mouse.
 using System;
 using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using UnityEngine.Video;
 
 public static class Program
 {
+    public static play menu, buttons;
     public static ProgressBar bar;
+    public static FollowUI follow;
+    public static final video;
     public static Zona[] zonas;
     public static Stats[] workers;
 
@@ -31,11 +35,28 @@ public static class Program
 
     public static void Register()
     {
+        SceneManager.build["menu"] = Menu;
         SceneManager.build["juego"] = Juego;
+        SceneManager.build["final"] = Final;
+    }
+
+    static void Menu()
+    {
+        menu = New<play>();
+        menu.instructions = Panel(false);
+        menu.MainMenu = Panel(true);
+    }
+
+    static void Final()
+    {
+        video = New<final>();
+        video.player = New<VideoPlayer>();
+        video.player.length = 4;
     }
 
     static void Juego()
     {
+        New<Camera>();
         bar = New<ProgressBar>();
         bar.timeUi = New<TextMeshProUGUI>();
         bar.ProgressUI = New<Slider>(1176, 972);
@@ -51,6 +72,10 @@ public static class Program
         bar.loop.Play();
         bar.shots = New<AudioSource>();
         bar.final_loop = New<AudioSource>();
+        follow = bar.confetti.AddComponent<FollowUI>();
+        follow.ui = bar.ProgressUI.transform;
+        follow.resta = new Vector3(0, 1);
+        buttons = New<play>();
 
         zonas = new[] { "Dormir", "Comer", "Trabajar" }.Select((place, i) => Zone(place, 320 + 640 * i)).ToArray();
         foreach (var z in zonas)
@@ -112,7 +137,14 @@ public static class Program
     static void Main()
     {
         Register();
-        SceneManager.LoadScene("juego");
+        SceneManager.LoadScene("menu");
+        Run(1);
+        menu.showInstrucciones();
+        Console.WriteLine($"menu: instructions shown {menu.instructions.activeSelf}, main menu shown {menu.MainMenu.activeSelf}");
+        menu.getback();
+        Console.WriteLine($"back: instructions shown {menu.instructions.activeSelf}, main menu shown {menu.MainMenu.activeSelf}");
+        menu.irEscena("juego");
+        Console.WriteLine("play pressed: scene " + SceneManager.GetActiveScene().name);
         Run(1);
         Drag(workers[0], 960, 1000);
         Console.WriteLine($"worker 0 dropped outside every zone: back at x {workers[0].transform.position.x} in {workers[0].Last_Parent.place}");
@@ -131,5 +163,15 @@ public static class Program
         }
         string panel = bar.UI_Win.activeSelf ? "win" : "loss";
         Console.WriteLine($"the end: the {panel} panel shows, clip '{bar.shots.oneShot.name}' played");
+        if (bar.UI_Win.activeSelf)
+        {
+            buttons.irEscena("final");
+            while (SceneManager.GetActiveScene().name == "final")
+                Run(1);
+            Console.WriteLine($"the closing video ended: scene {SceneManager.GetActiveScene().name}");
+        }
+        menu.Salir();
+        if (Application.hasQuit)
+            Console.WriteLine("quit");
     }
 }

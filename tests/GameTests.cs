@@ -16,6 +16,45 @@ public class GameTests
     }
 
     [Fact]
+    public void MenuTogglesPanelsLoadsScenesAndQuits()
+    {
+        SceneManager.LoadScene("menu");
+        var m = Program.menu;
+        m.showInstrucciones();
+        Assert.True(m.instructions.activeSelf);
+        Assert.False(m.MainMenu.activeSelf);
+        m.getback();
+        Assert.False(m.instructions.activeSelf);
+        Assert.True(m.MainMenu.activeSelf);
+        m.irEscena("nada");
+        Assert.Equal("menu", SceneManager.GetActiveScene().name);
+        Assert.Contains(m.gameObject, Engine.objects);
+        m.irEscena("juego");
+        Assert.Equal("juego", SceneManager.GetActiveScene().name);
+        Assert.DoesNotContain(m.gameObject, Engine.objects);
+        m.Salir();
+        Assert.True(Application.hasQuit);
+    }
+
+    [Fact]
+    public void VideoEndBringsBackMenu()
+    {
+        SceneManager.LoadScene("final");
+        Program.Run(3.75f);
+        Assert.Equal("final", SceneManager.GetActiveScene().name);
+        Program.Run(0.25f);
+        Assert.Equal("menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void FollowUIStandsAtWorldPointOfItsElementLessResta()
+    {
+        bar.confetti.SetActive(true);
+        Engine.Frame(0);
+        Assert.Equal(new Vector3(2, 3), Program.follow.transform.position);
+    }
+
+    [Fact]
     public void StatsSetEficaciaByBandClampAndShowInBars()
     {
         var w = Program.workers[0];
