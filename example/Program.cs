@@ -13,7 +13,6 @@ public static class Program
     public static play menu, buttons;
     public static ProgressBar bar;
     public static FollowUI follow;
-    public static final video;
     public static Zona[] zonas;
     public static Stats[] workers;
 
@@ -49,9 +48,9 @@ public static class Program
 
     static void Final()
     {
-        video = New<final>();
-        video.player = New<VideoPlayer>();
-        video.player.length = 4;
+        var closing = New<final>();
+        closing.player = New<VideoPlayer>();
+        closing.player.length = 4;
     }
 
     static void Juego()
