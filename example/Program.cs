@@ -138,10 +138,12 @@ public static class Program
         Register();
         SceneManager.LoadScene("menu");
         Run(1);
+        void Panels(string when) =>
+            Console.WriteLine($"{when}: instructions shown {menu.instructions.activeSelf}, main menu shown {menu.MainMenu.activeSelf}");
         menu.showInstrucciones();
-        Console.WriteLine($"menu: instructions shown {menu.instructions.activeSelf}, main menu shown {menu.MainMenu.activeSelf}");
+        Panels("menu");
         menu.getback();
-        Console.WriteLine($"back: instructions shown {menu.instructions.activeSelf}, main menu shown {menu.MainMenu.activeSelf}");
+        Panels("back");
         menu.irEscena("juego");
         Console.WriteLine("play pressed: scene " + SceneManager.GetActiveScene().name);
         Run(1);
@@ -160,9 +162,9 @@ public static class Program
             foreach (var w in workers)
                 Console.WriteLine($"  worker {w.num} in {w.Last_Parent.place}: estres {w.estres}, sueno {w.sueno}, hambre {w.hambre}, eficacia {w.eficacia}");
         }
-        string panel = bar.UI_Win.activeSelf ? "win" : "loss";
-        Console.WriteLine($"the end: the {panel} panel shows, clip '{bar.shots.oneShot.name}' played");
-        if (bar.UI_Win.activeSelf)
+        bool won = bar.UI_Win.activeSelf;
+        Console.WriteLine($"the end: the {(won ? "win" : "loss")} panel shows, clip '{bar.shots.oneShot.name}' played");
+        if (won)
         {
             buttons.irEscena("final");
             while (SceneManager.GetActiveScene().name == "final")
