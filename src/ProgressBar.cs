@@ -41,15 +41,15 @@ public class ProgressBar : MonoBehaviour
 
 
         // The win check fires one unit early, at maxProgress - 1 (999 of 1000), and the win flag
-        // makes it start afterWin only once.
-        if (progress >= maxProgress-1 && !win)
+        // makes it start afterWin only once; once time has run out (a loss) it no longer fires.
+        if (progress >= maxProgress-1 && !win && time > 0)
         {
             win = true;
             StartCoroutine(afterWin());
         }
         // This is true only while time equals 32, so the switch to the final loop happens with 32
-        // seconds left and repeats every frame of that second.
-        if (time <= 32 && time >= 32 )
+        // seconds left, once: a playing final loop is not restarted.
+        if (time <= 32 && time >= 32 && !final_loop.isPlaying)
         {
             loop.Stop();
             final_loop.Play();

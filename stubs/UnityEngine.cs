@@ -138,7 +138,8 @@ namespace UnityEngine
     {
         public bool isPlaying;
         public AudioClip oneShot;
-        public void Play() => isPlaying = true;
+        public double start; // when Play last (re)started the clip
+        public void Play() => (isPlaying, start) = (true, Engine.now);
         public void Stop() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) => oneShot = clip;
     }

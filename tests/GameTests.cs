@@ -134,6 +134,9 @@ public class GameTests
         Assert.Equal("32", bar.timeUi.text);
         Assert.False(bar.loop.isPlaying);
         Assert.True(bar.final_loop.isPlaying);
+        double start = bar.final_loop.start;
+        Program.Run(0.5f);
+        Assert.Equal(start, bar.final_loop.start);
     }
 
     [Fact]
