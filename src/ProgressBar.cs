@@ -47,9 +47,9 @@ public class ProgressBar : MonoBehaviour
             win = true;
             StartCoroutine(afterWin());
         }
-        // This is true only while time equals 32, so the switch to the final loop happens with 32
-        // seconds left, once: a playing final loop is not restarted.
-        if (time <= 32 && time >= 32 && !final_loop.isPlaying)
+        // The switch to the final loop happens with 32 seconds left, once: a playing final loop is
+        // not restarted.
+        if (time == 32 && !final_loop.isPlaying)
         {
             loop.Stop();
             final_loop.Play();
