@@ -77,7 +77,7 @@ public class Stats : MonoBehaviour, IDragHandler, IEndDragHandler
     /// deja stays true for 0.25 s, which lets a zone trigger claim the worker. If none does, it
     /// snaps back to its slot in the last zone.
     /// </summary>
-    private System.Collections.IEnumerator dragEnd()
+    private IEnumerator dragEnd()
     {
         deja = true;
 

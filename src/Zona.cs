@@ -56,7 +56,7 @@ public class Zona : MonoBehaviour
     /// <summary>
     /// Applies the zone's effects once per real second, forever.
     /// </summary>
-    private System.Collections.IEnumerator RestaSuma()
+    private IEnumerator RestaSuma()
     {
         yield return new WaitForSecondsRealtime(1);
         time += 1;
