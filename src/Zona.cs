@@ -44,11 +44,11 @@ public class Zona : MonoBehaviour
             other.GetComponent<Stats>().startAnimation(place);
 
             //Zonas demas que NO sean esta
-            foreach (Zona aa in Demas)
+            foreach (Zona zona in Demas)
             {
                 // Clears this worker's slot in the other zones, so each worker counts in only one
                 // zone.
-                aa.Inside[other.GetComponent<Stats>().num] = null;
+                zona.Inside[other.GetComponent<Stats>().num] = null;
             }
         }
     }
@@ -68,19 +68,19 @@ public class Zona : MonoBehaviour
     //Sumar o restar lo de siempre
     public void danoSuma()
     {
-        foreach (Stats aa in Inside)
+        foreach (Stats personaje in Inside)
         {
-            if(aa != null)
+            if(personaje != null)
             {
                 // The net change per second is suma minus resta. For example, sumaSueno 3 and
                 // restaSueno 1 give sueno +2; the value is clamped later in Stats.Update.
-                aa.estres += sumaEstres;
-                aa.hambre += sumaHambre;
-                aa.sueno += sumaSueno;
+                personaje.estres += sumaEstres;
+                personaje.hambre += sumaHambre;
+                personaje.sueno += sumaSueno;
 
-                aa.estres -= restaEstres;
-                aa.hambre -= restaHambre;
-                aa.sueno -= restaSueno;
+                personaje.estres -= restaEstres;
+                personaje.hambre -= restaHambre;
+                personaje.sueno -= restaSueno;
             }
         }
     }

@@ -24,12 +24,12 @@ public class ZonaTrabajo : MonoBehaviour
         // This shares the Zona array itself, so it sees changes at once.
         inside = zona.Inside;
 
-        foreach(Stats aa in inside)
+        foreach(Stats personaje in inside)
         {
             // Each worker in the zone adds its current eficacia every second. For example, two
             // workers at 6 add 12.
-            if(aa != null)
-                bar.progress += aa.eficacia;
+            if(personaje != null)
+                bar.progress += personaje.eficacia;
         }
 
         StartCoroutine(addProgress());
